@@ -69,8 +69,8 @@ public class Game_Controller : Singleton<Game_Controller>
 
     private void unlockNextMission()
     {
-        // Goes up by one and stops at the number of missions; a missing key reads as 0.
-        int UnlockedMissions = PlayerPrefs.GetInt("UnlockedMissions");
+        // Goes up by one and stops at the number of missions; a missing key reads as 1.
+        int UnlockedMissions = PlayerPrefs.GetInt("UnlockedMissions", 1);
         UnlockedMissions++;
 
         if (UnlockedMissions >= Singleton<Game_Controller>.Instance.ref_Mission_SelectionUI.ref_total_missions.Length)

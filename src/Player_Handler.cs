@@ -304,9 +304,8 @@ public class Player_Handler : MonoBehaviour
             }
 
             
-            // Compares against the last passenger distance, so non-passenger colliders later in
-            // the array can still become Arrow_Target when the value repeats.
-            if (far_from_player != 0 && near_to_player > far_from_player)
+            // Only a passenger collider can become Arrow_Target.
+            if (hitColliders[i].tag == "passenger" && far_from_player != 0 && near_to_player > far_from_player)
             {
                 near_to_player = far_from_player;
 
