@@ -79,7 +79,7 @@ public static class Host
 		{
 			Console.Error.WriteLine(e.InnerException);
 		}
-		catch (Exception e) when (e is IndexOutOfRangeException || e is FormatException)
+		catch (Exception e) when (e is IndexOutOfRangeException || e is FormatException || e is TargetParameterCountException)
 		{
 			Console.WriteLine("cannot read: " + line);
 		}
