@@ -46,13 +46,12 @@ public static class Scenes
 		return go;
 	}
 
-	static SphereCollider Body(GameObject go, string tag, float radius, bool trigger = false)
+	static void Body(GameObject go, string tag, float radius, bool trigger = false)
 	{
 		go.tag = tag;
 		SphereCollider body = go.AddComponent<SphereCollider>();
 		body.radius = radius;
 		body.isTrigger = trigger;
-		return body;
 	}
 
 	/// <summary>
