@@ -102,10 +102,12 @@ public class Player_Handler : MonoBehaviour
         {
             FindPassenger(gameObject.transform.position, 10000);
 
-            ref_Player_distance_text.text = string.Empty + (int)far_from_player + "m";
-
             if (Arrow_Target != null)
             {
+                far_from_player = Vector3.Distance(gameObject.transform.position, Arrow_Target.transform.position);
+
+                ref_Player_distance_text.text = string.Empty + (int)far_from_player + "m";
+
                 Arrow.transform.LookAt(Arrow_Target.transform);
             }
         }

@@ -47,15 +47,15 @@ public class LevelTests
 		Start();
 		Play(1, 1);
 		Do("wait 1");
-		Passenger_Controller last = Passengers()[1];
-		Vector3 at = last.transform.position;
+		Passenger_Controller first = Passengers()[0];
+		Vector3 at = first.transform.position;
 		Do(string.Format(CultureInfo.InvariantCulture, "drive {0} {1}", at.x - 15f * Math.Sign(at.x), at.z), "wait 2.5");
-		Assert.Same(last.gameObject, Car.Arrow_Target);
+		Assert.Same(first.gameObject, Car.Arrow_Target);
 		Assert.True(Facing(Car.Arrow.transform, at) > 0.99f);
 		Assert.Equal("15m", Car.ref_Player_distance_text.text);
-		PickUp(last);
+		PickUp(first);
 		Do("wait 0.5");
-		Transform destination = last.ref_self_Dest_POS;
+		Transform destination = first.ref_self_Dest_POS;
 		Assert.True(Facing(Car.Arrow.transform, destination.position) > 0.99f);
 		Assert.Equal((int)Vector3.Distance(Car.transform.position, destination.position) + "m", Car.ref_Player_distance_text.text);
 	}
