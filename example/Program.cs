@@ -120,6 +120,8 @@ public static class Host
 			line += " \"" + text.text + "\"";
 		if (go.GetComponent<Image>() is Image image && image.enabled)
 			line += " [" + image.sprite + " " + image.fillAmount.ToString("0.00", CultureInfo.InvariantCulture) + "]";
+		if (go.GetComponent<Slider>() is Slider slider)
+			line += " = " + slider.value.ToString("0.00", CultureInfo.InvariantCulture);
 		if (go.GetComponent<Button>() is Button button && !button.interactable)
 			line += " (off)";
 		if (go.GetComponent<Camera>() is Camera camera && camera.enabled)

@@ -101,7 +101,12 @@ namespace UnityEngine
 			Console.WriteLine("sound: " + clip.name);
 		}
 
-		public void Stop() { isPlaying = false; }
+		public void Stop()
+		{
+			if (isPlaying)
+				Console.WriteLine("sound stops: " + clip.name);
+			isPlaying = false;
+		}
 
 		public void PlayOneShot(AudioClip oneShot) { Console.WriteLine("sound: " + oneShot.name); }
 	}
