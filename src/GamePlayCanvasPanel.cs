@@ -76,15 +76,14 @@ public class GamePlayCanvasPanel : MonoBehaviour
 
 
     /// <summary>
-    /// Button sound first, then a 0.1 s wait; since the wait uses scaled time, buttons pressed
-    /// while paused never act.
+    /// Button sound first, then a 0.1 s wait in real time, so buttons pressed while paused act too.
     /// </summary>
     IEnumerator butttonClick(string btn_name)
     {
         if(Singleton<Game_Controller> .Instance.ref_soundController != null){
         Singleton<Game_Controller> .Instance.ref_soundController._BtnSound();
         }
-        yield return new WaitForSeconds(0.1f);
+        yield return new WaitForSecondsRealtime(0.1f);
 
         switch (btn_name)
         {
@@ -97,10 +96,12 @@ public class GamePlayCanvasPanel : MonoBehaviour
                 ref_gameStatusPanel[0].SetActive(false);
                 break;
             case "Home":
+                Time.timeScale = 1f;
                 ref_LoadingScreen.SetActive(true);
                 break;
             case "Restart":
-                // Reloads the current scene without resetting Time.timeScale.
+                // Reloads the current scene, running again.
+                Time.timeScale = 1f;
                 SceneManager.LoadScene(Application.loadedLevelName);
                 break;
             case "Next":

@@ -88,8 +88,15 @@ public class Mission_SelectionUI : MonoBehaviour
 		else if (!ref_total_missions[mission_index].is_Available)
 		{
 			// The unlock is kept in memory here and saved through unlockMissionNO; gold is only
-			// taken when the balance covers the price.
-			if (Singleton<Game_Controller>.Instance.ref_Store_Inventory.isValidPurchase(ref_total_missions[mission_index].price))
+			// taken when the balance covers the price. The save keeps only how many missions are
+			// open, so they are bought in order.
+			if (!ref_total_missions[mission_index - 1].is_Available)
+			{
+				ref_heading.text = "Mission Locked";
+				ref_msg.text = "Unlock the previous Mission first.";
+				ref_popUP.SetActive (true);
+			}
+			else if (Singleton<Game_Controller>.Instance.ref_Store_Inventory.isValidPurchase(ref_total_missions[mission_index].price))
 			{
 				ref_total_missions[mission_index].is_Available = true;
 				ref_total_missions[mission_index].ref_lockImg.transform.gameObject.SetActive(false);

@@ -198,14 +198,16 @@ public class Player_Handler : MonoBehaviour
 
                 counter_timer.text = string.Empty + (int)left_time;
 
-                // Play restarts cameraAnim from time 0 every frame the car stays in the trigger.
+                // cameraAnim starts from time 0 when the cut-scene camera comes on, then plays on.
+                bool cut_scene_starts = !secondCamera.enabled;
                 secondCamera.enabled = true;
                 firstCamera.enabled = false;
 
                 inner_View_camera.enabled = false;
 
                 camera_Parent.GetComponent<Animator>().enabled = true;
-                camera_Parent.GetComponent<Animator>().Play("cameraAnim", -1, 0f);
+                if (cut_scene_starts)
+                    camera_Parent.GetComponent<Animator>().Play("cameraAnim", -1, 0f);
             }
         }
 
@@ -241,14 +243,18 @@ public class Player_Handler : MonoBehaviour
 
                 counter_timer.text = string.Empty + (int)left_time;
 
+                bool cut_scene_starts = !secondCamera.enabled;
                 secondCamera.enabled = true;
                 firstCamera.enabled = false;
 
                 inner_View_camera.enabled = false;
 
                 camera_Parent.GetComponent<Animator>().enabled = true;
-                camera_Parent.GetComponent<Animator>().Play("cameraAnim", -1, 0f);
+                if (cut_scene_starts)
+                    camera_Parent.GetComponent<Animator>().Play("cameraAnim", -1, 0f);
 
+                // One switch back, two seconds after the car's last step in the trigger.
+                CancelInvoke("BackToMainCamera");
                 Invoke("BackToMainCamera", 2f);
             }
         }

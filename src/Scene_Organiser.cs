@@ -269,8 +269,8 @@ public class Scene_Organiser : MonoBehaviour {
             case "Restart":
                 Time.timeScale = 1f;
                 DeActiveDialouge();
-                // Restart loads the highest unlocked level, not always the one just played.
-                Singleton<Game_Controller>.Instance.selected_Level = Singleton<Game_Controller>.Instance.getAvailableLevels();
+                // Restart plays the level just played again, kept to the unlocked ones.
+                Singleton<Game_Controller>.Instance.selected_Level = Mathf.Min(Singleton<Game_Controller>.Instance.selected_Level, Singleton<Game_Controller>.Instance.getAvailableLevels());
                 SceneManager.LoadScene("GP");
                 break;
 

@@ -248,10 +248,9 @@ public class Store_Inventroy : MonoBehaviour
 	public bool Consume_Madikit()
 	{ 
 		
-		// Taking the last kit leaves 0 and returns false; e.g. 1 kit becomes 0 and the call
-		// reports no kit.
+		// Taking the last kit leaves 0 and returns true; with no kit left the call reports none.
 		int remain_Madikit = Get_Madikit() -1;
-		if (remain_Madikit > 0)
+		if (remain_Madikit >= 0)
 		{
 			PlayerPrefs.SetInt("Madikit", remain_Madikit);
 			return true; //player has madikit

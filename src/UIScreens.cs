@@ -45,7 +45,11 @@ public class UIScreens : MonoBehaviour
 
     public void BackPressed()
     {
-		// With an empty history endInx is 0 and the index into the list fails.
+		// With an empty history there is no screen to go back to, and the current one stays.
+		if (screenList.Count == 0)
+		{
+			return;
+		}
 		int endInx = screenList.Count - 1;
 		if (endInx <= 0)
 		{

@@ -32,6 +32,13 @@ namespace UnityEngine
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }
 	}
 
+	public class WaitForSecondsRealtime
+	{
+		internal readonly float seconds;
+
+		public WaitForSecondsRealtime(float time) { seconds = time; }
+	}
+
 	public class Sprite : Object
 	{
 		public Sprite(string name) { this.name = name; }

@@ -23,7 +23,7 @@ namespace UnityEngine
 
 		class Call { public MonoBehaviour target; public string method; public float due, rate; }
 
-		class Routine { public MonoBehaviour owner; public IEnumerator steps; public float until; public int frame; }
+		class Routine { public MonoBehaviour owner; public IEnumerator steps; public float until; public int frame; public bool real; }
 
 		/// <summary>
 		/// Makes objects whose Awake and OnEnable wait until make returns, then run in creation order.
@@ -132,6 +132,11 @@ namespace UnityEngine
 			calls.Add(new Call { target = target, method = method, due = Time.time + time, rate = rate });
 		}
 
+		internal static void CancelInvoke(MonoBehaviour target, string method)
+		{
+			calls.RemoveAll(call => call.target == target && call.method == method);
+		}
+
 		internal static void StartCoroutine(MonoBehaviour owner, IEnumerator steps)
 		{
 			var routine = new Routine { owner = owner, steps = steps };
@@ -155,7 +160,9 @@ namespace UnityEngine
 				return false;
 			}
 			var wait = routine.steps.Current as WaitForSeconds;
-			routine.until = wait == null ? 0f : Time.time + wait.seconds;
+			var realWait = routine.steps.Current as WaitForSecondsRealtime;
+			routine.real = realWait != null;
+			routine.until = wait != null ? Time.time + wait.seconds : routine.real ? Time.unscaledTime + realWait.seconds : 0f;
 			routine.frame = frameCount;
 			return true;
 		}
@@ -220,6 +227,7 @@ namespace UnityEngine
 			frameCount++;
 			Time.deltaTime = seconds * Time.timeScale;
 			Time.time += Time.deltaTime;
+			Time.unscaledTime += seconds;
 			foreach (MonoBehaviour mb in behaviours.ToArray())
 				if (mb.live && !mb.started)
 				{
@@ -247,7 +255,7 @@ namespace UnityEngine
 			{
 				if (!routine.owner || !routine.owner.gameObject.activeInHierarchy)
 					routines.Remove(routine);
-				else if (frameCount > routine.frame && Time.time >= routine.until && !Step(routine))
+				else if (frameCount > routine.frame && (routine.real ? Time.unscaledTime : Time.time) >= routine.until && !Step(routine))
 					routines.Remove(routine);
 			}
 			foreach (var entry in doomed.ToArray())
@@ -274,6 +282,7 @@ namespace UnityEngine
 			routines.Clear();
 			doomed.Clear();
 			Time.time = 0f;
+			Time.unscaledTime = 0f;
 			Time.timeScale = 1f;
 			SceneManagement.SceneManager.Reset();
 		}

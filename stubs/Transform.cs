@@ -1,4 +1,4 @@
-// Stand-in for Unity's Transform, Vector3, Quaternion, Time and Random: positions, rotations and
+// Stand-in for Unity's Transform, Vector3, Quaternion, Time, Mathf and Random: positions, rotations and
 // the frame clock, with no scale.
 using System;
 using System.Collections.Generic;
@@ -128,7 +128,13 @@ namespace UnityEngine
 	{
 		public static float deltaTime { get; internal set; }
 		public static float time { get; internal set; }
+		internal static float unscaledTime;
 		public static float timeScale = 1f;
+	}
+
+	public static class Mathf
+	{
+		public static int Min(int a, int b) { return Math.Min(a, b); }
 	}
 
 	public static class Random

@@ -105,7 +105,9 @@ public class LevelTests
 		Level_Meta.Level_Info level = Find<Level_Meta>().ref_level_Info;
 		float time = level.ref_basic_Time;
 		DriveTo(rider.ref_self_Dest_POS);
-		Do("wait 4.2");
+		Do("wait 3");
+		Assert.True(Car.secondCamera.enabled && !Car.firstCamera.enabled);
+		Do("wait 1.2");
 		Scene_Organiser scene = Find<Scene_Organiser>();
 		int fare = rider.ref_self_Reward_Cash;
 		Assert.Equal(fare + "$", scene.ref_Cash_text.text);
@@ -116,6 +118,7 @@ public class LevelTests
 		Assert.True(rider.ref_passenger_skin.activeSelf);
 		Do("wait 4.1");
 		Assert.True(rider == null);
+		Assert.True(Car.firstCamera.enabled && !Car.secondCamera.enabled);
 	}
 
 	[Fact]
@@ -200,8 +203,8 @@ public class LevelTests
 		Do("Scene_Organiser.Game_Dialouge ChangeCamera", "wait 0.1");
 		Assert.True(Car.firstCamera.enabled && !Car.dashboard.activeSelf);
 		Do("Scene_Organiser.Game_Dialouge Restart", "wait 0.1");
-		Assert.Equal(3, Game.selected_Level);
-		Assert.True(Find<Level_Organiser>().ref_level_Metas[2].gameObject.activeSelf);
+		Assert.Equal(1, Game.selected_Level);
+		Assert.True(Find<Level_Organiser>().ref_level_Metas[0].gameObject.activeSelf);
 		Do("Scene_Organiser.Game_Dialouge Home");
 		Assert.Equal("Main_Menu", Application.loadedLevelName);
 	}
@@ -215,20 +218,24 @@ public class LevelTests
 		GamePlayCanvasPanel canvas = Find<GamePlayCanvasPanel>();
 		Assert.Equal(0f, Time.timeScale);
 		Assert.True(canvas.ref_gameStatusPanel[0].activeSelf);
-		Do("GamePlayCanvasPanel.ButtonClicked Resume", "GamePlayCanvasPanel.ResetTime", "wait 0.2");
+		Do("GamePlayCanvasPanel.ButtonClicked Resume", "wait 0.2");
+		Assert.Equal(1f, Time.timeScale);
 		Assert.False(canvas.ref_gameStatusPanel[0].activeSelf);
 		Assert.True(GPButtonsHandler.isSteering && !GPButtonsHandler.istilt);
 		Do("GPButtonsHandler.ChangeDriveMode");
 		Assert.True(GPButtonsHandler.istilt && !GPButtonsHandler.isSteering);
 		Do("GPButtonsHandler.ChangeDriveMode");
 		Assert.False(GPButtonsHandler.istilt || GPButtonsHandler.isSteering);
-		Do("GamePlayCanvasPanel.ButtonClicked Restart", "wait 0.2");
+		Do("GamePlayCanvasPanel.ButtonClicked Pause", "wait 0.2", "GamePlayCanvasPanel.ButtonClicked Restart", "wait 0.2");
 		Assert.NotSame(canvas, Find<GamePlayCanvasPanel>());
-		Do("GamePlayCanvasPanel.ButtonClicked Home", "wait 2");
+		Assert.Equal(1f, Time.timeScale);
+		Do("GamePlayCanvasPanel.ButtonClicked Pause", "wait 0.2", "GamePlayCanvasPanel.ButtonClicked Home", "wait 2");
 		Assert.True(Find<GamePlayCanvasPanel>().ref_LoadingScreen.activeSelf);
 		Do("wait 0.4");
 		Assert.Equal("Main_Menu", Application.loadedLevelName);
 		Play(1, 1);
+		Do("GamePlayCanvasPanel.ButtonClicked Pause", "wait 0.2", "GamePlayCanvasPanel.ResetTime");
+		Assert.Equal(1f, Time.timeScale);
 		Do("GPButtonsHandler.RestartButton");
 		Assert.Equal("Main_Menu", Application.loadedLevelName);
 	}

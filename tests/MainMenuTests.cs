@@ -14,6 +14,8 @@ public class MainMenuTests
 		GameObject[] screens = Game.ref_UIScreens.ref_screens;
 		TopBarUI top = Game.ref_TopBarUI;
 		Assert.True(top.ExitButton.activeSelf);
+		Do("TopBarUI.ButtonClicked Back", "wait 0.2");
+		Assert.True(screens[0].activeSelf);
 		Do("MainMenuUI.ButtonClicked Play", "wait 0.2", "Mission_SelectionUI.ButtonClicked 1", "wait 0.2");
 		Assert.True(screens[2].activeSelf);
 		Assert.False(screens[0].activeSelf || screens[1].activeSelf);
@@ -151,7 +153,7 @@ public class MainMenuTests
 		Assert.Equal(0, inventory.Get_Total_Gems() + inventory.Get_Armor());
 		Assert.Equal(1, inventory.Get_Madikit());
 		inventory.Set_Madikit(1);
-		Assert.True(inventory.Consume_Madikit());
+		Assert.True(inventory.Consume_Madikit() && inventory.Consume_Madikit());
 		Assert.False(inventory.Consume_Madikit());
 		Assert.Equal(0, inventory.Get_Madikit());
 	}
@@ -169,11 +171,15 @@ public class MainMenuTests
 		Assert.True(missions.ref_popUP.activeSelf);
 		Do("Mission_SelectionUI.Disable_POPUP");
 		Assert.False(missions.ref_popUP.activeSelf);
-		Find<Store_Inventroy>().Set_Total_Gold(1500);
+		Find<Store_Inventroy>().Set_Total_Gold(2500);
+		Do("Mission_SelectionUI.ButtonClicked 3", "wait 0.2");
+		Assert.Equal("Mission Locked", missions.ref_heading.text);
+		Assert.Equal(2500, PlayerPrefs.GetInt("Gold"));
+		Assert.False(PlayerPrefs.HasKey("UnlockedMissions"));
 		Do("Mission_SelectionUI.ButtonClicked 2", "wait 0.2");
 		Assert.Equal("Congratulation", missions.ref_heading.text);
 		Assert.False(missions.ref_total_missions[1].ref_lockImg.activeSelf);
-		Assert.Equal(500, PlayerPrefs.GetInt("Gold"));
+		Assert.Equal(1500, PlayerPrefs.GetInt("Gold"));
 		Assert.Equal(2, PlayerPrefs.GetInt("UnlockedMissions"));
 		Do("Mission_SelectionUI.ButtonClicked 2", "wait 0.2");
 		Assert.Equal(2, Game.selected_Mission);
