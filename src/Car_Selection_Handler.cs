@@ -124,7 +124,7 @@ public class Car_Selection_Handler : MonoBehaviour {
 	void is_Car_Purchase(int car_no){
 		if (Get_Car (car_no) == 0) {
 			buy_Button.SetActive (true);
-			car_Price_text.text = string.Empty + ref_Total_Cars.Player_Cars [car_no].car_Price;
+			car_Price_text.text = "" + ref_Total_Cars.Player_Cars [car_no].car_Price;
 		} else {
 			buy_Button.SetActive (false);
 			car_Price_text.text = string.Empty;

@@ -40,7 +40,7 @@ public class Level_Meta : MonoBehaviour {
 		// zero the game is marked failed every frame.
 		if(ref_level_Info.ref_basic_Time>0f){
 			ref_level_Info.ref_basic_Time -= Time.deltaTime;
-			Drive_Time.text = string.Empty+(int)ref_level_Info.ref_basic_Time;
+			Drive_Time.text = ""+(int)ref_level_Info.ref_basic_Time;
 		}
 		else
         {

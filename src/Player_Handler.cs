@@ -106,7 +106,7 @@ public class Player_Handler : MonoBehaviour
             {
                 far_from_player = Vector3.Distance(gameObject.transform.position, Arrow_Target.transform.position);
 
-                ref_Player_distance_text.text = string.Empty + (int)far_from_player + "m";
+                ref_Player_distance_text.text = (int)far_from_player + "m";
 
                 Arrow.transform.LookAt(Arrow_Target.transform);
             }
@@ -121,7 +121,7 @@ public class Player_Handler : MonoBehaviour
             {
                 far_from_player = Vector3.Distance(gameObject.transform.position, Arrow_Destination_Target.transform.position);
 
-                ref_Player_distance_text.text = string.Empty + (int)far_from_player + "m";
+                ref_Player_distance_text.text = (int)far_from_player + "m";
 
                 Arrow.transform.LookAt(Arrow_Destination_Target.transform);
             }
@@ -196,7 +196,7 @@ public class Player_Handler : MonoBehaviour
 
                 left_time -= Time.deltaTime;
 
-                counter_timer.text = string.Empty + (int)left_time;
+                counter_timer.text = "" + (int)left_time;
 
                 // cameraAnim starts from time 0 when the cut-scene camera comes on, then plays on.
                 bool cut_scene_starts = !secondCamera.enabled;
@@ -241,7 +241,7 @@ public class Player_Handler : MonoBehaviour
 
                 left_time -= Time.deltaTime;
 
-                counter_timer.text = string.Empty + (int)left_time;
+                counter_timer.text = "" + (int)left_time;
 
                 bool cut_scene_starts = !secondCamera.enabled;
                 secondCamera.enabled = true;

@@ -221,8 +221,8 @@ public class Scene_Organiser : MonoBehaviour {
 	public void add_Cash(int newcash){
 		add_cash += newcash;	
 		total_Passengers--;
-		ref_Cash_text.text = string.Empty + add_cash+"$";
-		ref_Anim_Cash.text = string.Empty + newcash;
+		ref_Cash_text.text = add_cash+"$";
+		ref_Anim_Cash.text = "" + newcash;
 		ref_Anim_Cash.enabled = true;
 		ref_Anim_Cash.GetComponent<Animator> ().Play ("cash_Anim_1",-1,0);
 		ref_Anim_Cash.GetComponent<Animator> ().enabled = true;

@@ -120,7 +120,7 @@ public class Store_Inventroy : MonoBehaviour
 	{
 		
 		// Adds to the stored count; a missing key starts at 0.
-		PlayerPrefs.SetInt(""+key, PlayerPrefs.GetInt(""+key, 0) + quantity);
+		PlayerPrefs.SetInt(key, PlayerPrefs.GetInt(key, 0) + quantity);
 	
 		UpdateUI();
 	}

@@ -39,12 +39,12 @@ public class loadingScene : MonoBehaviour
     {
         if (isGamePlay)
         {
-            ref_Loading_Sync = SceneManager.LoadSceneAsync(string.Empty + next_Scene);
+            ref_Loading_Sync = SceneManager.LoadSceneAsync(next_Scene);
         }
         else
         {
             // selected_Mission is one-based, so mission 1 loads ref_sceneList[0].
-            ref_Loading_Sync = SceneManager.LoadSceneAsync(string.Empty + ref_sceneList[Singleton<Game_Controller>.Instance.selected_Mission - 1]);
+            ref_Loading_Sync = SceneManager.LoadSceneAsync(ref_sceneList[Singleton<Game_Controller>.Instance.selected_Mission - 1]);
         }
         canLoad = true;
     }
