@@ -159,9 +159,7 @@ public class Car_Selection_Handler : MonoBehaviour {
 	}
 
 	public int Get_Car(int carvalue){
-		int retVal;
-		retVal = PlayerPrefs.GetInt ("car" + carvalue,0);
-		return retVal;
+		return PlayerPrefs.GetInt ("car" + carvalue,0);
 	}
 
 	/// <summary>

@@ -58,9 +58,7 @@ public class Constants : MonoBehaviour {
 	{
 
 		 // Returns true, meaning on, for a stored 0 or a missing key.
-		 bool sv= PlayerPrefs.GetInt("SoundValue", 0) == 0 ? true : false;
-
-		return sv;
+		return PlayerPrefs.GetInt("SoundValue", 0) == 0;
 	}
 	// Music
 	public void _Set_Music_Status(int musicValue)
@@ -84,8 +82,7 @@ public class Constants : MonoBehaviour {
 	public bool _Get_Music_Status()
 	{
 		
-		bool mv= PlayerPrefs.GetInt("MusicValue", 0) == 0 ? true : false;
-		return mv;
+		return PlayerPrefs.GetInt("MusicValue", 0) == 0;
 	}
 
     #endregion

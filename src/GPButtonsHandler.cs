@@ -28,18 +28,18 @@ public class GPButtonsHandler : MonoBehaviour {
         switch (DriveMode)
         {
             case 1:
-                GPButtonsHandler.isSteering = false;
-                GPButtonsHandler.istilt = false;
+                isSteering = false;
+                istilt = false;
                 DriveMode = 2;
                 break;
             case 2:
-                GPButtonsHandler.isSteering = true;
-                GPButtonsHandler.istilt = false;
+                isSteering = true;
+                istilt = false;
                 DriveMode = 3;
                 break;
             case 3:
-                GPButtonsHandler.isSteering = false;
-                GPButtonsHandler.istilt = true;
+                isSteering = false;
+                istilt = true;
                 DriveMode = 1;
                 break;
         }

@@ -29,7 +29,7 @@ public class Singleton<T> : MonoBehaviour where T : class
 
     public static void Instantiate()
     {
-        Singleton<T>._instance = Singleton<T>.Instance;
+        _instance = Instance;
     }
 
 }

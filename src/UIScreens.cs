@@ -32,7 +32,6 @@ public class UIScreens : MonoBehaviour
         prev_Screen = current_Screen;
         current_Screen = screenIndex;
         ref_screens[prev_Screen].SetActive(false);
-        bool check = false;
         ref_screens[current_Screen].SetActive(true);
         // Each screen is kept in the history at most once, and re-opening the current screen adds
         // nothing.
